@@ -196,7 +196,7 @@ namespace UnityEngine {
 	public static class Player {
 		public const float frameTime=1f/64;
 
-		public static readonly List<string> sceneNames=new List<string>();
+		static readonly List<string> sceneNames=new List<string>();
 		static readonly List<Action> sceneBuilders=new List<Action>();
 		public static List<GameObject> objects=new List<GameObject>();
 		static List<KeyValuePair<IEnumerator, float>> coroutines=new List<KeyValuePair<IEnumerator, float>>();
