@@ -9,14 +9,11 @@ public class UIRect : MonoBehaviour {
 public class UIPanel : UIRect {
 }
 
-public class UIWidget : UIRect {
-}
-
-public class UISprite : UIWidget {
+public class UISprite : UIRect {
 	public string spriteName;
 }
 
-public class UILabel : UIWidget {
+public class UILabel : UIRect {
 	public string text;
 }
 

@@ -160,7 +160,7 @@ namespace UnityEngine {
 		// A press lasts one frame, so the key is held and goes down on the same frame.
 		public static bool GetKey(KeyCode key)
 		{
-			return key!=KeyCode.None && key==pressed;
+			return key==pressed;
 		}
 
 		public static bool GetKeyDown(KeyCode key)
