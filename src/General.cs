@@ -170,7 +170,7 @@ public class General : MonoBehaviour {
 
 		if(Application.loadedLevelName=="Level 8")
 		{
-			levelStations=8;
+			levelStations=2;
 		}
 	}
 
@@ -463,10 +463,12 @@ public class General : MonoBehaviour {
 
 	public void NextLevelButton()
 	{
-		// Level N is scene N+1, so after Level 15 this loads scene 1 rather than an index past the
-		// last level. Other levels load the next scene directly, without the loading screen.
+		// Level N is scene N+1, so after Level 15 this goes through the loading scene back to the
+		// menu rather than to an index past the last level. Other levels load the next scene
+		// directly, without the loading screen.
 		if(Application.loadedLevelName=="Level 15")
 		{
+			LoadingScript.leveltoload=0;
 			Application.LoadLevel(1);
 		}
 		else

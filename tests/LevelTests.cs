@@ -126,15 +126,21 @@ public class LevelTests : Game {
 		Assert.Equal(1, PlayerPrefs.GetInt("Level2"));
 	}
 
-	[Fact]
-	public void Level10NeedsFourStations()
+	[Theory]
+	[InlineData(8, 2)]
+	[InlineData(10, 4)]
+	public void ALevelCompletesAtItsOwnStationTarget(int level, int stations)
 	{
-		InLevel(10);
-		Play("station", "station", "station", "wait 11");
+		InLevel(level);
+		for(int station=1; station<stations; station++)
+		{
+			Play("station");
+		}
+		Play("wait 11");
 		Assert.Equal(0, Alpha("completedPanel"));
 		Play("station", "wait 11");
 		Assert.Equal(1, Alpha("completedPanel"));
-		Assert.Equal(1, PlayerPrefs.GetInt("Level11"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Level"+(level+1)));
 	}
 
 	[Fact]
@@ -196,10 +202,12 @@ public class LevelTests : Game {
 	}
 
 	[Fact]
-	public void NextAfterLevel15OpensTheLoadingScene()
+	public void NextAfterLevel15GoesThroughTheLoadingSceneToTheMenu()
 	{
 		InLevel(15);
 		Play("tap NextLevelButton");
 		Assert.Equal(1, Application.loadedLevel);
+		Play("wait 3.1");
+		Assert.Equal(0, Application.loadedLevel);
 	}
 }
